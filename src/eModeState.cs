@@ -1,0 +1,5 @@
+public enum eModeState
+{
+    Career,
+    Free
+}
