@@ -69,7 +69,8 @@ public static class Program
             if (g.GetComponent<Image>() != null)
                 Console.WriteLine("  " + g.name + ": " + Math.Round(g.GetComponent<Image>().fillAmount * 100) + "%");
             if (g.GetComponent<Button>() != null)
-                Console.WriteLine("  [" + g.name + "]" + (g.GetComponent<Button>().interactable ? "" : " (can't tap)"));
+                Console.WriteLine("  [" + g.name + "]" + (g.GetComponent<Button>().interactable ? "" : " (can't tap)")
+                    + (g.GetComponent<Animator>() != null && g.GetComponent<Animator>().enabled ? " (animated)" : ""));
             if (g.GetComponent<Rigidbody>() != null)
                 Console.WriteLine("  " + g.name + " at " + g.transform.position + (g.GetComponent<Rigidbody>().constraints == RigidbodyConstraints.FreezeAll ? ", frozen" : ""));
         }

@@ -22,7 +22,7 @@ public static class Scenes
 
     public static void MainMenu()
     {
-        GameObject scene = Obj("MainMenu", null, false);
+        GameObject scene = Obj("scene", null, false);
         AdsManager ads = Add<AdsManager>("AdsManager", Obj("prefabs", scene, false));
         ads.addMoneyGG1 = new GameObject[2];
         ads.addMoneyGG2 = new GameObject[3];
@@ -89,7 +89,7 @@ public static class Scenes
 
     public static void ModeSelection()
     {
-        GameObject scene = Obj("ModeSelection", null, false);
+        GameObject scene = Obj("scene", null, false);
         ModeSelection mode = Add<ModeSelection>("ModeSelection", scene);
         GameObject m = mode.gameObject;
         m.AddComponent<Animator>();
@@ -115,7 +115,7 @@ public static class Scenes
 
     public static void LevelSelection()
     {
-        GameObject scene = Obj("LevelSelection", null, false);
+        GameObject scene = Obj("scene", null, false);
         LevelSelectionScript levels = Add<LevelSelectionScript>("LevelSelectionScript", scene);
         GameObject m = levels.gameObject;
         levels.sound = Sound(scene);

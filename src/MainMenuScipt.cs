@@ -64,6 +64,10 @@ public class MainMenuScipt : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("music", 0);
 		}
+		if (!PlayerPrefs.HasKey("signTime"))
+		{
+			PlayerPrefs.SetString("signTime", DateTime.MinValue.ToString());
+		}
 		DefaultSet();
 		if (!isSplashShown)
 		{
@@ -200,6 +204,7 @@ public class MainMenuScipt : MonoBehaviour
 	{
 		EventManager.ClickSoundEvent();
 		signPanel.SetActive(true);
+		AdEvent.SignOpenEvent();
 		signPanel.transform.GetChild(1).GetComponent<Animator>().SetBool("in", true);
 		signPanel.transform.GetChild(1).GetComponent<Animator>().SetBool("out", false);
 	}
@@ -221,6 +226,7 @@ public class MainMenuScipt : MonoBehaviour
 	{
 		EventManager.ClickSoundEvent();
 		shopPanel.SetActive(true);
+		AdEvent.ShopOpenEvent();
 		shopPanel.transform.GetChild(1).GetComponent<Animator>().SetBool("in", true);
 		shopPanel.transform.GetChild(1).GetComponent<Animator>().SetBool("out", false);
 	}

@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // The tests share the engine's static state.
@@ -23,9 +24,11 @@ public abstract class Play : IDisposable
         Console.SetOut(output);
     }
 
+    // No exception was printed on the way.
     public void Dispose()
     {
         Console.SetOut(console);
+        Assert.DoesNotContain("Exception", output.ToString());
     }
 
     // A new run of the program: statics as at load, scene 0 started; PlayerPrefs stay.
@@ -59,6 +62,11 @@ public abstract class Play : IDisposable
     protected static int Count(string text, string line)
     {
         return Regex.Matches(text, "^" + Regex.Escape(line) + "$", RegexOptions.Multiline).Count;
+    }
+
+    protected static int Scene()
+    {
+        return SceneManager.GetActiveScene().buildIndex;
     }
 
     protected static bool Active(string name)
