@@ -67,7 +67,7 @@ public static class Program
             if (g.GetComponent<Text>() != null)
                 Console.WriteLine("  " + g.name + ": " + g.GetComponent<Text>().text);
             if (g.GetComponent<Image>() != null)
-                Console.WriteLine("  " + g.name + ": " + Math.Round(g.GetComponent<Image>().fillAmount * 100) + "%");
+                Console.WriteLine("  " + g.name + " (image " + Math.Round(g.GetComponent<Image>().fillAmount * 100) + "%)");
             if (g.GetComponent<Button>() != null)
                 Console.WriteLine("  [" + g.name + "]" + (g.GetComponent<Button>().interactable ? "" : " (can't tap)")
                     + (g.GetComponent<Animator>() != null && g.GetComponent<Animator>().enabled ? " (animated)" : ""));

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-    static readonly Action[] builders = { MainMenu, ModeSelection, LevelSelection };
+    static readonly Action[] builders = { MainMenu, ModeSelection, LevelSelection, GameLevel };
 
     // Loads scene 0 and runs its first frame.
     public static void Start()
@@ -48,10 +48,10 @@ public static class Scenes
         Btn("PlayClicked", m, menu.PlayClicked);
         Btn("ProLink", m, menu.ProLink);
 
-        menu.signPanel = Panel("signPanel", scene);
+        menu.signPanel = MenuPanel("signPanel", scene);
         Btn("SignClose", menu.signPanel.transform.GetChild(1).gameObject, menu.SignClose);
 
-        menu.shopPanel = Panel("shopPanel", scene);
+        menu.shopPanel = MenuPanel("shopPanel", scene);
         GameObject shop = menu.shopPanel.transform.GetChild(1).gameObject;
         Btn("shopClose", shop, menu.shopClose);
         PurchaseHandler purchase = Add<PurchaseHandler>("PurchaseHandler", shop);
@@ -143,6 +143,57 @@ public static class Scenes
         scene.SetActive(true);
     }
 
+    public static void GameLevel()
+    {
+        GameObject scene = Obj("scene", null, false);
+        Sound(scene);
+        GameObject vehicles = Obj("vehicles", scene);
+        vehicles.AddComponent<VehicleManager>();
+        Dumper dumper = Vehicle("dumper", vehicles).AddComponent<Dumper>();
+        dumper.upperCollider = Obj("upperCollider", dumper.gameObject, false);
+        dumper.sand = Obj("sand", dumper.gameObject);
+        dumper.sand.transform.localScale = new Vector3();
+        dumper.stones = Obj("stones", dumper.gameObject, false);
+        Vehicle("excavator", vehicles);
+
+        LevelManager levels = Add<LevelManager>("LevelManager", scene);
+        for (int i = 1; i <= 10; i++)
+        {
+            GameObject level = Obj("level" + i, levels.gameObject, false);
+            Obj("vehiclepos", level).transform.position = new Vector3(100 * i, 0, 0);
+            Obj("dumperpos", level).transform.position = new Vector3(100 * i, 0, 20);
+        }
+
+        GameObject canvas = Obj("mainCanvas", scene);
+        UIManager ui = canvas.AddComponent<UIManager>();
+        levels.timeText = Add<Text>("timeText", Obj("timer", canvas));
+        ui.objectiveDialoge = Panel("objectiveDialoge", canvas);
+        ui.objectiveDialoge.AddComponent<MissionOpen>();
+        ui.objectiveText = Add<Text>("objectiveText", ui.objectiveDialoge);
+        ui.toolControls = Panel("toolControls", canvas);
+        ui.failPanel = Panel("failPanel", canvas);
+        ui.failPanel.AddComponent<GameFailOpen>();
+        Panel("completePanel", canvas).AddComponent<GameComplateOpen>();
+        GameObject pause = Panel("pausePanel", canvas);
+        pause.AddComponent<PauseOpen>();
+        Btn("Pause", canvas, () => pause.SetActive(true));
+        Btn("Resume", pause, () => pause.SetActive(false));
+
+        MapController map = Add<MapController>("MapController", scene);
+        map.mainCanvas = canvas;
+        map.minimapCanvas = Obj("minimapCanvas", scene);
+        bl_MiniMap minimap = Add<bl_MiniMap>("minimap", map.minimapCanvas);
+        minimap.gameObject.AddComponent<Image>();
+        Add<MiniMapManager>("MiniMapManager", scene).target = minimap;
+        map.MainCamera = Add<Camera>("MainCamera", scene).gameObject;
+        map.mapCamera = Add<Camera>("mapCamera", scene).gameObject;
+        map.mapCamera.SetActive(false);
+        Btn("zoom", canvas, map.zoom);
+        map.crossBtn = Btn("Cross", scene, map.Cross);
+        map.crossBtn.SetActive(false);
+        scene.SetActive(true);
+    }
+
     static GameObject Obj(string name, GameObject parent, bool active = true)
     {
         GameObject go = new GameObject(name);
@@ -171,6 +222,18 @@ public static class Scenes
         return button = Btn(name, parent, () => onClick(button));
     }
 
+    // A vehicle with its tail lights and its minimap marker (VMapPoint's child 0).
+    static GameObject Vehicle(string name, GameObject vehicles)
+    {
+        GameObject vehicle = Obj(name, vehicles);
+        vehicle.AddComponent<Rigidbody>();
+        CarController car = vehicle.AddComponent<CarController>();
+        car.lighting.rearLeft = Add<Light>("rearLeft", vehicle);
+        car.lighting.rearRight = Add<Light>("rearRight", vehicle);
+        Obj("marker", Obj("VMapPoint", vehicle), false);
+        return vehicle;
+    }
+
     static SoundManager Sound(GameObject scene)
     {
         SoundManager sound = Add<SoundManager>("SoundManager", scene);
@@ -179,10 +242,18 @@ public static class Scenes
         return sound;
     }
 
-    // A panel: child 0 its backdrop, child 1 the animated dialog.
-    static GameObject Panel(string name, GameObject scene)
+    // A closed panel with its image.
+    static GameObject Panel(string name, GameObject parent)
     {
-        GameObject panel = Obj(name, scene, false);
+        GameObject panel = Obj(name, parent, false);
+        panel.AddComponent<Image>();
+        return panel;
+    }
+
+    // A menu panel: child 0 its backdrop, child 1 the animated dialog.
+    static GameObject MenuPanel(string name, GameObject scene)
+    {
+        GameObject panel = Panel(name, scene);
         panel.AddComponent<MainMenuDisEnable>();
         Obj("backdrop", panel);
         Obj("dialog", panel).AddComponent<Animator>();

@@ -72,6 +72,8 @@ public class MenuTests : Play
         Run("key Escape", "tap Free", "tap Play", "wait 1");
         Assert.Equal(31, PlayerPrefs.GetInt("levelno"));
         Assert.InRange(GameObject.Find("loadingbar").GetComponent<Image>().fillAmount, 0.2f, 0.4f);
+        Run("wait 3");
+        Assert.Equal(3, Scene());
     }
 
     [Fact]
@@ -92,5 +94,8 @@ public class MenuTests : Play
         Assert.DoesNotContain("showVideo", Run("tap openUnlockPop", "tap UnlockClickByGG"));
         Run("tap BackClicked");
         Assert.Equal(1, Scene());
+        Run("tap Career", "tap Play", "wait 1", "tap LevelSelect2");
+        Assert.Equal(3, Scene());
+        Assert.Equal(2, PlayerPrefs.GetInt("levelno"));
     }
 }

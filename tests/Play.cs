@@ -44,6 +44,15 @@ public abstract class Play : IDisposable
         Output();
     }
 
+    // A new run that goes straight to the game level.
+    protected void Level(int level)
+    {
+        Begin();
+        PlayerPrefs.SetInt("levelno", level);
+        SceneManager.LoadScene(3);
+        Run("wait 0.1");
+    }
+
     // The start's commands; returns what was printed since the last call.
     protected string Run(params string[] commands)
     {
