@@ -77,6 +77,7 @@ public class AdsManager : MonoBehaviour
             PlayerPrefs.SetString(freeCoinsTimeString, DateTime.Now.Ticks.ToString());
 
         }
+        FreeCoinsTime = new DateTime(Convert.ToInt64(PlayerPrefs.GetString(freeCoinsTimeString)));
 
     }
 
@@ -138,8 +139,7 @@ public class AdsManager : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt(addMoneyByGG) < 3)
                     {
-                        // FreeCoinsTime is still default until the first claim, so the button is
-                        // ready at startup.
+                        // FreeCoinsTime is the stored ready time, loaded at start.
                         _timerRemainingSeconds = (FreeCoinsTime - DateTime.Now).Seconds;
 
                         if ((FreeCoinsTime - DateTime.Now).TotalSeconds <= 0)
@@ -302,8 +302,7 @@ public class AdsManager : MonoBehaviour
 
 
     /// <summary>
-    /// Next ready time is the stored time plus 300 seconds, not now plus 300; if the stored time is
-    /// old, e.g. an hour ago, the button is ready again at once.
+    /// Next ready time is the claim time plus 300 seconds, stored so the wait holds across starts.
     /// </summary>
     public void addCoinsHandler()
     {
@@ -311,7 +310,7 @@ public class AdsManager : MonoBehaviour
         PlayerPrefs.SetInt(Money, PlayerPrefs.GetInt(Money) + 500);
         PlayerPrefs.SetInt(addMoneyByGG, PlayerPrefs.GetInt(addMoneyByGG) + 1);
         Toast("成功领取500钞票!");
-        FreeCoinsTime = new DateTime(Convert.ToInt64(PlayerPrefs.GetString(freeCoinsTimeString, DateTime.Now.Ticks.ToString()))).AddHours(_timerMaxHours).AddMinutes(_timerMaxMinutes).AddSeconds(_timerMaxSeconds);
+        FreeCoinsTime = DateTime.Now.AddHours(_timerMaxHours).AddMinutes(_timerMaxMinutes).AddSeconds(_timerMaxSeconds);
         print(DateTime.Now.Ticks.ToString());
 
         PlayerPrefs.SetString(freeCoinsTimeString, FreeCoinsTime.Ticks.ToString());

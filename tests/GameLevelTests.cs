@@ -19,11 +19,11 @@ public class GameLevelTests : Play
         {
             Level(level);
             string vehicle = vehicles[level - 1] == 0 ? "dumper" : "excavator";
-            objectives.Add(GameObject.Find("objectiveText").GetComponent<Text>().text);
+            objectives.Add(Shown("objectiveText"));
             Assert.True(Driving(vehicle) && !Driving(vehicles[level - 1] == 0 ? "excavator" : "dumper"));
             Assert.Equal(new Vector3(100 * level, 0, 0), Position(vehicle));
             int left = limits[level - 1] - 1;
-            Assert.Equal(string.Format("{0:00}:{1:00}", left / 60, left % 60), GameObject.Find("timeText").GetComponent<Text>().text);
+            Assert.Equal(string.Format("{0:00}:{1:00}", left / 60, left % 60), Shown("timeText"));
             Assert.Equal(level == 3 || level == 7, Active("upperCollider"));
             Assert.Equal(level == 4 ? 1 : 0, GameObject.Find("sand").transform.localScale.x);
             Assert.Equal(level == 8, Active("stones"));
@@ -46,7 +46,7 @@ public class GameLevelTests : Play
         Level(31);
         Assert.False(Active("timer"));
         Assert.True(Driving("dumper") ^ Driving("excavator"));
-        Assert.Equal("小心驾驶，探索危险的道路！", GameObject.Find("objectiveText").GetComponent<Text>().text);
+        Assert.Equal("小心驾驶，探索危险的道路！", Shown("objectiveText"));
     }
 
     [Fact]

@@ -62,7 +62,7 @@ public class MenuTests : Play
         Run("send ModeSelection UnLockClickHandler", "send ModeSelection UnLockClickHandler");
         Assert.True(Active("unluckClick"));
         Run("send ModeSelection UnLockClickHandler");
-        Assert.Equal("剩余次数:3/3", GameObject.Find("popText").GetComponent<Text>().text);
+        Assert.Equal("剩余次数:3/3", Shown("popText"));
         Assert.False(Active("unluckClick"));
         Run("tap Back");
         Assert.Equal(0, Scene());

@@ -78,6 +78,11 @@ public abstract class Play : IDisposable
         return SceneManager.GetActiveScene().buildIndex;
     }
 
+    protected static string Shown(string name)
+    {
+        return GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;
+    }
+
     protected static bool Active(string name)
     {
         return GameObject.Find(name) != null;
