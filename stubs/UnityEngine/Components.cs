@@ -15,12 +15,10 @@ namespace UnityEngine
     {
     }
 
-    // Each animator plays one clip of one second; only its parameters are kept.
+    // Each animator plays one clip of one second; nothing animates here, so parameters are dropped.
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        public void SetBool(string name, bool value) { bools[name] = value; }
-        public bool GetBool(string name) { return bools.ContainsKey(name) && bools[name]; }
+        public void SetBool(string name, bool value) { }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { length = 1 }; }
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[1]; }
     }
