@@ -37,11 +37,11 @@ public class Inputs
             direction = 0;
         else
             direction = -1;
-        if (Input.GetKey(KeyCode.Q))
+        if (Input.GetKeyDown(KeyCode.Q))
         {
             controller.awd = !controller.awd;
         }
-        if (Input.GetKey(KeyCode.E))
+        if (Input.GetKeyDown(KeyCode.E))
         {
             controller.abs = !controller.abs;
         }

@@ -59,7 +59,7 @@ public class ModeSelection : MonoBehaviour
 
 	private void Update()
 	{
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex - 1);
 		}

@@ -27,8 +27,9 @@ public class DrivingTests : Play
         Assert.Equal(0, car.brakeTorque);
         Assert.Equal(-1, car.transmission.gear);
         Assert.Equal(8, car.lighting.rearLeft.intensity);
-        Engine.Press(KeyCode.Q);
-        Engine.Press(KeyCode.E);
+        // A keystroke lasting several frames toggles once.
+        Engine.Press(KeyCode.Q, 4);
+        Engine.Press(KeyCode.E, 4);
         Assert.True(car.awd && car.abs);
 
         Application.platform = RuntimePlatform.Android;

@@ -69,7 +69,10 @@ public class MenuTests : Play
 
         Run("tap PlayClicked", "wait 1.2", "tap Career", "tap Play", "wait 1");
         Assert.Equal(2, Scene());
-        Run("key Escape", "tap Free", "tap Play", "wait 1");
+        // A back press lasting several frames goes back one screen.
+        Engine.Press(KeyCode.Escape, 4);
+        Assert.Equal(1, Scene());
+        Run("tap Free", "tap Play", "wait 1");
         Assert.Equal(31, PlayerPrefs.GetInt("levelno"));
         Assert.InRange(GameObject.Find("loadingbar").GetComponent<Image>().fillAmount, 0.2f, 0.4f);
         Run("wait 3");

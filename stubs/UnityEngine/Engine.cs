@@ -90,10 +90,11 @@ namespace UnityEngine
             for (int i = (int)Math.Round(seconds * FramesPerSecond); i > 0; i--) Frame();
         }
 
-        public static void Press(KeyCode key)
+        // The key is held for that many frames; it goes down in the first.
+        public static void Press(KeyCode key, int frames = 1)
         {
-            Input.keys.Add(key);
-            Frame();
+            Input.keys[key] = Time.frameCount + 1;
+            for (; frames > 0; frames--) Frame();
             Input.keys.Remove(key);
         }
 
@@ -109,7 +110,6 @@ namespace UnityEngine
             Time.frameCount = 0;
             Input.axes.Clear();
             Input.acceleration = new Vector3();
-            Camera.current = null;
             Application.platform = RuntimePlatform.LinuxPlayer;
         }
     }
@@ -129,7 +129,8 @@ namespace UnityEngine
         // Set by the host: axis values by name and the device tilt.
         public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         public static Vector3 acceleration;
-        internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        // Each key held and the frame it went down in.
+        internal static readonly Dictionary<KeyCode, int> keys = new Dictionary<KeyCode, int>();
 
         public static float GetAxis(string axisName)
         {
@@ -137,8 +138,13 @@ namespace UnityEngine
             return axes.TryGetValue(axisName, out value) ? value : 0;
         }
 
-        public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
+        public static bool GetKey(KeyCode key) { return keys.ContainsKey(key); }
+
+        public static bool GetKeyDown(KeyCode key)
+        {
+            int frame;
+            return keys.TryGetValue(key, out frame) && frame == Time.frameCount;
+        }
     }
 }
 
