@@ -42,8 +42,9 @@ public class LevelManager : MonoBehaviour
             // With 125.4 s left, this shows 02:05.
             if (times >= 0)
                 timeText.text = string.Format("{0:00}:{1:00}", (int) (times/60.0f), (int) (times%60.0f));
-            else
+            else if (times + Time.deltaTime >= 0)
             {
+                // Raised once, on the frame the time runs out.
                 EventManager.GameFailEvent();
             }
         }

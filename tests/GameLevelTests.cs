@@ -36,11 +36,19 @@ public class GameLevelTests : Play
         Assert.Equal(10, objectives.Count);
 
         AdsManager.ggType = 1;
+        int fails = 0;
+        System.Action fail = () => fails++;
+        EventManager.GameFailEvent += fail;
         Run("wait 118");
         Assert.False(Active("failPanel"));
         string end = Run("wait 1.2");
         Assert.True(Active("failPanel"));
         Assert.Equal(1, Count(end, "(activity) showVideo ggtp=0"));
+        Run("wait 2");
+        Assert.Equal(1, fails);
+        Run("send AdsManager addTimeHandler", "wait 31");
+        EventManager.GameFailEvent -= fail;
+        Assert.Equal(2, fails);
 
         Level(31);
         Assert.False(Active("timer"));
