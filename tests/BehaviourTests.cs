@@ -16,8 +16,9 @@ public class BehaviourTests : Play
         target.position = new Vector3(10, 0, 0);
         LookAtBehaviour look = new GameObject("look").AddComponent<LookAtBehaviour>();
         look.Target = target;
-        Camera.current = new GameObject("camera").AddComponent<Camera>();
-        Camera.current.transform.position = new Vector3(0, 50, -10);
+        GameObject camera = new GameObject("camera") { tag = "MainCamera" };
+        camera.AddComponent<Camera>();
+        camera.transform.position = new Vector3(0, 50, -10);
         LookAtCameraBehaviour sign = new GameObject("sign").AddComponent<LookAtCameraBehaviour>();
         RotateBehaviour spin = new GameObject("spin").AddComponent<RotateBehaviour>();
         spin.RotationAmount = new Vector3(0, 90, 0);

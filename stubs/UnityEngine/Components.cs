@@ -3,6 +3,7 @@
 // PlayerPrefs), and the UnityEditor namespace that two attributes import. Not Unity itself.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -50,8 +51,11 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        // The camera rendering now; set by the host.
-        public static Camera current;
+        // The first enabled camera tagged MainCamera.
+        public static Camera main
+        {
+            get { return Engine.All().Where(g => g.tag == "MainCamera").SelectMany(g => g.components).OfType<Camera>().FirstOrDefault(c => c.isActiveAndEnabled); }
+        }
     }
 
     public class AudioSource : Behaviour

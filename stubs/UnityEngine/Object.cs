@@ -48,6 +48,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool kept;
         bool active = true;
+        public string tag = "Untagged";
 
         public GameObject(string name = "GameObject")
         {
