@@ -15,9 +15,9 @@ public class AdsManager : MonoBehaviour
     public static String Money = "coin1";
     /// <summary>
     /// Key includes today's date portion of DateTime.Now, so the 3-per-day free-coin count restarts
-    /// on a new day; it is fixed once at type load.
+    /// on a new day; it is worked out at each use.
     /// </summary>
-    public static String addMoneyByGG = "addMoneyByGG" + DateTime.Now.ToString().Split(' ')[0];
+    public static String addMoneyByGG { get { return "addMoneyByGG" + DateTime.Now.ToString().Split(' ')[0]; } }
     /// <summary>
     /// 0 until the host calls setGGType; every ad path treats 0 as showing nothing.
     /// </summary>

@@ -29,7 +29,7 @@ public class MapController : MonoBehaviour
     public void Cross()
     {
         mapCamera.SetActive(false);
-        minimapCanvas.SetActive(true);
+        minimapCanvas.SetActive(PlayerPrefs.GetInt("levelno") != 3);
         MainCamera.SetActive(true);
         crossBtn.SetActive(false);
         mainCanvas.SetActive(true);

@@ -167,7 +167,7 @@ public class ModeSelection : MonoBehaviour
 
 	private IEnumerator SceneChange(int num)
 	{
-		yield return new WaitForSeconds(GetComponent<Animator>().GetCurrentAnimatorClipInfo(0).Length);
+		yield return new WaitForSeconds(GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length);
 		if (num == 1)
 		{
 			SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + num);

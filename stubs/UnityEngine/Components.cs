@@ -12,16 +12,11 @@ namespace UnityEngine
         public float length;
     }
 
-    public struct AnimatorClipInfo
-    {
-    }
-
     // Each animator plays one clip of one second; nothing animates here, so parameters are dropped.
     public class Animator : Behaviour
     {
         public void SetBool(string name, bool value) { }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { length = 1 }; }
-        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[1]; }
     }
 
     public class Light : Behaviour
