@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 2: ads on screen opens.
+// Ads on screen opens.
 public class AdRuleTests : Play
 {
     const string Interstitial = "(activity) showad ggtp=0", Video = "(activity) showVideo ggtp=0";

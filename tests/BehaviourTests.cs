@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 17: scene behaviours.
+// Scene behaviours.
 public class BehaviourTests : Play
 {
     static void Facing(Vector3 direction, Transform transform)

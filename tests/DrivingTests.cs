@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
-// Job 15: driving input and tail lights, as the vehicle asset runs Inputs and Lighting each frame.
+// Driving input and tail lights, as the vehicle asset runs Inputs and Lighting each frame.
 public class DrivingTests : Play
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Jobs 13 and 14: the game level, the map and the minimap.
+// The game level, the map and the minimap.
 public class GameLevelTests : Play
 {
     static Vector3 Position(string name) { return GameObject.Find(name).transform.position; }

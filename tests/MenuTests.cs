@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1, 9, 11 and 12: the ad manager's start-up and the menu screens.
+// The ad manager's start-up and the menu screens.
 public class MenuTests : Play
 {
     [Fact]

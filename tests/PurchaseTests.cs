@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 16: the remove-ads purchase.
+// The remove-ads purchase.
 public class PurchaseTests : Play
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 3 to 8: the activity's rewards and toasts, exit and the coin balance.
+// The activity's rewards and toasts, exit and the coin balance.
 public class RewardTests : Play
 {
     static bool Tappable(string name) { return GameObject.Find(name).GetComponent<Button>().interactable; }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 10: sound.
+// The click sound and the music.
 public class SoundTests : Play
 {
     [Fact]
