@@ -181,8 +181,7 @@ public class LevelManager : MonoBehaviour
         else
         {
             EventManager.ObjectiveDialogeEvent(true, "小心驾驶，探索危险的道路！");
-            int indexa = UnityEngine.Random.Range(0, 2);
-            EventManager.VehicleChangeEvent(indexa);
+            EventManager.VehicleChangeEvent(UnityEngine.Random.Range(0, 2));
             // Task totals are set far above any level's count, and the timer display is hidden for
             // this mode.
             excavatorTotalTasks = 1000;

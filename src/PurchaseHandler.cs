@@ -136,8 +136,7 @@ public class PurchaseHandler : MonoBehaviour
 
 	public void onProductRequestSuccess(Sdkbox.Product[] products)
 	{
-		Sdkbox.Product[] array = products;
-		foreach (Sdkbox.Product product in array)
+		foreach (Sdkbox.Product product in products)
 		{
 		}
 	}
