@@ -351,7 +351,7 @@ public class AdsManager : MonoBehaviour
     /// <summary>
     /// Toasts must be created on the Android UI thread, hence runOnUiThread.
     /// </summary>
-    public static void Toast(string props)
+    public static void Toast(string text)
     {
 
         AndroidJavaClass jcl = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
@@ -359,7 +359,7 @@ public class AdsManager : MonoBehaviour
         AndroidJavaClass toast = new AndroidJavaClass("android.widget.Toast");
         AndroidJavaObject context = jol.Call<AndroidJavaObject>("getApplicationContext");
         jol.Call("runOnUiThread", new AndroidJavaRunnable(() => {
-            toast.CallStatic<AndroidJavaObject>("makeText", context, props, toast.GetStatic<int>("LENGTH_SHORT")).Call("show");
+            toast.CallStatic<AndroidJavaObject>("makeText", context, text, toast.GetStatic<int>("LENGTH_SHORT")).Call("show");
         }));
     }
 

@@ -77,9 +77,9 @@ public class MainMenuScipt : MonoBehaviour
 
 	public void getIsSign()
 	{
-		DateTime d = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
-		DateTime d2 = DateTime.Parse(PlayerPrefs.GetString("signTime"));
-		if (d.Subtract(d2).Days >= 1)
+		DateTime today = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
+		DateTime signTime = DateTime.Parse(PlayerPrefs.GetString("signTime"));
+		if (today.Subtract(signTime).Days >= 1)
 		{
 			signBtn.GetComponent<Animator>().enabled = true;
 		}
