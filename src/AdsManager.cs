@@ -135,7 +135,7 @@ public class AdsManager : MonoBehaviour
             if (addMoneyGG2[i])
             {
                 addListenerMoney(addMoneyGG2[i].GetComponent<Button>());
-                if (ggType == 2 || ggType == 3)
+                if (ggType == AdViewBtnState.Both || ggType == AdViewBtnState.Multi)
                 {
                     if (PlayerPrefs.GetInt(addMoneyByGG) < 3)
                     {
@@ -180,7 +180,7 @@ public class AdsManager : MonoBehaviour
             if (addMoneyGG1[i])
             {
                 addListenerMoney(addMoneyGG1[i].transform.GetChild(1).GetComponent<Button>());
-                if (ggType == 2 || ggType == 3)
+                if (ggType == AdViewBtnState.Both || ggType == AdViewBtnState.Multi)
                 {
                     if (PlayerPrefs.GetInt(addMoneyByGG) < 3)
                     {

@@ -40,7 +40,7 @@ public class ModeSelection : MonoBehaviour
 		{
 			luck.SetActive(false);
 		}
-		else if (AdsManager.ggType == 2 || AdsManager.ggType == 3)
+		else if (AdsManager.ggType == AdViewBtnState.Both || AdsManager.ggType == AdViewBtnState.Multi)
 		{
 			luck.SetActive(true);
 		}
